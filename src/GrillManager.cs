@@ -726,9 +726,23 @@ public class GrillManager : MonoBehaviour {
     }
 
     public void ShowLevelSelection() {
-        Paused = true;
         HidePOP_Finish_LevelMode();
+        Paused = true;
         LevelSelection.SetActive(true);
+    }
+
+    // Level selection button: level 1 is always open, a later level once Game_LevelsUnlocked is above it.
+    public void SelectLevel(int Level)
+    {
+        if (Level == 1 || Level < PlayerPrefs.GetInt("Game_LevelsUnlocked"))
+        {
+            CurrentLevel = Level;
+            CurrentDish = 0;
+            LevelSelection.SetActive(false);
+            Paused = false;
+            AM.Play_Click();
+            SpawnCustomer();
+        }
     }
 
     public void QuitGame()
