@@ -162,6 +162,18 @@ namespace UnityEngine
         // Awake runs once, when the object first becomes active; assets (prefabs) never wake.
         internal void Awaken()
         {
+            AwakeComponents();
+            foreach (Transform child in transform.children.ToArray())
+            {
+                if (child.gameObject.activeSelf)
+                {
+                    child.gameObject.Awaken();
+                }
+            }
+        }
+
+        internal void AwakeComponents()
+        {
             if (Asset || Destroyed)
             {
                 return;
@@ -172,13 +184,6 @@ namespace UnityEngine
                 {
                     m.Awoken = true;
                     Engine.Call(m, "Awake");
-                }
-            }
-            foreach (Transform child in transform.children.ToArray())
-            {
-                if (child.gameObject.activeSelf)
-                {
-                    child.gameObject.Awaken();
                 }
             }
         }
@@ -376,11 +381,12 @@ namespace UnityEngine
         public static void Frame()
         {
             GameObject[] objects = GameObject.Scene.ToArray();
+            // Every scene object is in the list, so each wakes only its own components here.
             foreach (GameObject g in objects)
             {
                 if (g.activeInHierarchy)
                 {
-                    g.Awaken();
+                    g.AwakeComponents();
                 }
             }
             foreach (GameObject g in objects)
