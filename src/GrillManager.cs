@@ -294,16 +294,16 @@ public class GrillManager : MonoBehaviour {
                     }
                 }
 
-                // A grilled item that was dragged but not placed on the tray reappears on its
-                // spot.
-                if(OriginalGrilledObject != null)
-                {
-                    OriginalGrilledObject.ShowItem();
-                }
-
                 
 
                 
+            }
+
+            // A grilled item that was dragged but not placed on the tray reappears on its
+            // spot.
+            if(OriginalGrilledObject != null)
+            {
+                OriginalGrilledObject.ShowItem();
             }
 
             // The drag copy is destroyed on every release, even when the ray hits nothing.

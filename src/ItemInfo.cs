@@ -20,7 +20,7 @@ public class ItemInfo : MonoBehaviour {
         GM = FindObjectOfType<GrillManager>();
         MR = GetComponent<MeshRenderer>();
         // With GrillSpotIndex at its default of -1, this only sets the raw material and clears the
-        // timer.
+        // flags and the timer.
         ResetItem();
     }
 
@@ -65,6 +65,8 @@ public class ItemInfo : MonoBehaviour {
             GM.GrillSpots[GrillSpotIndex].PS.gameObject.SetActive(false);
         }
         MR.material = Mats[0];
+        enabled = false;
+        Baking = false;
         Baked = false;
         tim = 0;
         GrillSpotIndex = -1;

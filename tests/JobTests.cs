@@ -69,6 +69,11 @@ public class JobTests : GameTest
         Assert.Equal(SecondaryType.None, spot.CurrentItemType);
         Assert.Equal(0, GM.ItemsOnGrill_Burger);
         Assert.False(burger.gameObject.activeSelf);
+        // An item reset while still baking stops baking.
+        Do("click Bowl_Raw_Product", "drop Grill");
+        burger.ResetItem();
+        Do("wait 5.1");
+        Assert.False(burger.Baked);
     }
 
     [Fact]
