@@ -21,7 +21,7 @@ public class GrillManager : MonoBehaviour {
     public GameObject LevelSelection;
     public DragItem[] DragableItems;
     public GrillSpot[] GrillSpots;
-    //Converters
+    //Counters
     public int ItemsOnGrill_Burger;
     public int ItemsOnGrill_HotDog;
     public int ItemsOnGrill_FishBurger;
@@ -403,7 +403,7 @@ public class GrillManager : MonoBehaviour {
             if (GrillSpots[i].CurrentItemType == SecondaryType.None)
             {
                 GrillSpots[i].ActivateItem(i, Type);
-                #region Converters_GrillAndReset
+                #region Counters_GrillAndReset
                 if (DraggingObjectSecondaryID == SecondaryType.Burger)
                 {
                     ItemsOnGrill_Burger++;
