@@ -522,9 +522,9 @@ public class GrillManager : MonoBehaviour {
             Debug.Log("Grill_Tray_" + Levels[CurrentLevel].Dishes[CurrentDish]);
             // The resource name is "Grill_Tray_" followed by the dish entry. A missing resource
             // makes Instantiate fail.
-            GameObject TMP = Instantiate(Resources.Load("Grill_Tray_" + Levels[CurrentLevel].Dishes[CurrentDish]) as GameObject);
-            TMP.transform.position = new Vector3(5.971f, 0.877f, 6.3f);
-            CurrentTray = TMP.GetComponent<Tray>();
+            GameObject SpawnedTray = Instantiate(Resources.Load("Grill_Tray_" + Levels[CurrentLevel].Dishes[CurrentDish]) as GameObject);
+            SpawnedTray.transform.position = new Vector3(5.971f, 0.877f, 6.3f);
+            CurrentTray = SpawnedTray.GetComponent<Tray>();
             TrayTimerGO.SetActive(false);
             CurrentDish++;
             AM.Play_NewTray();
@@ -532,9 +532,9 @@ public class GrillManager : MonoBehaviour {
         {
             // Random.Range with ints excludes the maximum, so only Grill_Tray_1 to Grill_Tray_7
             // are used.
-            GameObject TMP = Instantiate(Resources.Load("Grill_Tray_" + Random.Range(1,8)) as GameObject);
-            TMP.transform.position = new Vector3(5.971f, 0.877f, 6.3f);
-            CurrentTray = TMP.GetComponent<Tray>();
+            GameObject SpawnedTray = Instantiate(Resources.Load("Grill_Tray_" + Random.Range(1,8)) as GameObject);
+            SpawnedTray.transform.position = new Vector3(5.971f, 0.877f, 6.3f);
+            CurrentTray = SpawnedTray.GetComponent<Tray>();
             TrayTimer = 0;
             TrayTimerGO.SetActive(true);
             AM.Play_NewTray();
