@@ -344,7 +344,7 @@ public class GrillManager : MonoBehaviour {
                     }
 
                     // Fill is the share of the 30-second limit used, e.g. 15 s gives 0.5.
-                    TrayTimerGO.transform.Find("FillCircle").GetComponent<UnityEngine.UI.Image>().fillAmount = TrayTimer / 30;
+                    TrayTimerGO.transform.Find("FillCircle").GetComponent<Image>().fillAmount = TrayTimer / 30;
                     if (TrayTimer > 30)
                     {
                         // Reset before TrayFailed so the next tray starts from zero.
