@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using AllTypes = GrillManager.AllTypes;
 
-// The rules that the jobs rest on.
+// The rules that the features rest on.
 public class RuleTests : GameTest
 {
     [Fact]

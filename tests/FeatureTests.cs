@@ -5,8 +5,8 @@ using Xunit;
 using AllTypes = GrillManager.AllTypes;
 using SecondaryType = GrillManager.SecondaryType;
 
-// One test for each job of shared/JOBS.md, in its order.
-public class JobTests : GameTest
+// One test for each thing the game does, from the start screen on.
+public class FeatureTests : GameTest
 {
     [Fact]
     public void StartScreen_WaitsPausedForAStartButton()
